@@ -1,0 +1,7 @@
+namespace MovieMaker.LogFactory
+{
+    public enum LogType
+    {
+        Fatal
+    }
+}
