@@ -1,4 +1,3 @@
-using MovieMaker.DataCache;
 using MovieMaker.DataCache.Interfaces;
 using MovieMaker.DependencyInjection;
 using System;
