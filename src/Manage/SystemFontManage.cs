@@ -14,6 +14,7 @@ namespace MovieMaker.DataCache.Manage
     {
         private IList<CoustomerComboBoxItem> _SystemFonts;
         private System.Threading.ManualResetEventSlim _ResetSlim;
+        private readonly object _ResetLock = new object();
         private ILog _logger;
         public SystemFontManage(ILog logger) {
             _logger = logger;
@@ -30,11 +31,13 @@ namespace MovieMaker.DataCache.Manage
         public IList<CoustomerComboBoxItem> GetSystemFont()
         {
             // The first caller blocks until loading ends, then disposes the event; later calls
-            // return the list directly. Two first calls at once can race on the disposal.
-            if (_ResetSlim != null) {
-                _ResetSlim.Wait();
-                _ResetSlim.Dispose();
-                _ResetSlim = null;
+            // return the list directly. The lock keeps two first calls at once off a disposed event.
+            lock (_ResetLock) {
+                if (_ResetSlim != null) {
+                    _ResetSlim.Wait();
+                    _ResetSlim.Dispose();
+                    _ResetSlim = null;
+                }
             }
             return _SystemFonts;
         }
