@@ -33,7 +33,7 @@ namespace MovieMaker.DataCache.Tests
         }
 
         [Fact]
-        public void TwoFirstCallsAtOnceBothGetTheFonts() {
+        public void TwoFirstCallsAtOnceDoNotThrow() {
             var failures = 0;
             for (var round = 0; round < 100; round++) {
                 var services = new ServiceCollection();
