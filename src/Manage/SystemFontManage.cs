@@ -46,7 +46,6 @@ namespace MovieMaker.DataCache.Manage
         {
             var systemFonts = new List<CoustomerComboBoxItem>();
             try {
-                var fonts = Fonts.SystemFontFamilies;
                 List<string> noSuppertFonts = GetNoSuppertFonts();
                 var sample = "helloworld";
                 foreach (var fontFamily in Fonts.SystemFontFamilies) {
