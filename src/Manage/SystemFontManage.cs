@@ -46,12 +46,12 @@ namespace MovieMaker.DataCache.Manage
         {
             var systemFonts = new List<CoustomerComboBoxItem>();
             try {
-                List<string> noSuppertFonts = GetNoSuppertFonts();
+                List<string> noSupportFonts = GetNoSupportFonts();
                 var sample = "helloworld";
                 foreach (var fontFamily in Fonts.SystemFontFamilies) {
                     // The source is trimmed before both the exclusion check and the item, so
                     // padded names still match the list.
-                    if (!string.IsNullOrWhiteSpace(fontFamily.Source) && noSuppertFonts.Exists(t => t == fontFamily.Source.Trim()) == false) {
+                    if (!string.IsNullOrWhiteSpace(fontFamily.Source) && noSupportFonts.Exists(t => t == fontFamily.Source.Trim()) == false) {
                         Typeface typeface = new Typeface(fontFamily.Source);
                         GlyphTypeface glyphTypeface = null;
 
@@ -91,7 +91,7 @@ namespace MovieMaker.DataCache.Manage
             return systemFonts;
         }
 
-        private List<string> GetNoSuppertFonts()
+        private List<string> GetNoSupportFonts()
         {
             // Exact, case-sensitive family names that are excluded even if not flagged as symbol.
             return new List<string>() {
